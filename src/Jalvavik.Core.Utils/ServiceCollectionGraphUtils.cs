@@ -34,10 +34,13 @@ public static class ServiceCollectionGraphUtils
             return;
         }
 
-        var implType =
-            descriptor.ImplementationType
-            ?? descriptor.ImplementationInstance?.GetType()
-            ?? descriptor.ImplementationFactory?.GetType();
+        var implType = descriptor.IsKeyedService
+            ? descriptor.KeyedImplementationType
+                ?? descriptor.KeyedImplementationInstance?.GetType()
+                ?? descriptor.KeyedImplementationFactory?.GetType()
+            : descriptor.ImplementationType
+                ?? descriptor.ImplementationInstance?.GetType()
+                ?? descriptor.ImplementationFactory?.GetType();
 
         if (implType is null)
         {

@@ -31,6 +31,13 @@ public class ServiceCollectionGraphUtilsTests
 	}
 
 	[Fact]
+	public void PrintsKeyedRegistration()
+	{
+		var output = Print(new ServiceCollection().AddSingleton<Dep>().AddKeyedTransient<Service>("key"));
+		Assert.Contains("- Service -> Service" + Environment.NewLine + "  - Dep -> Dep", output);
+	}
+
+	[Fact]
 	public void MarksCycleAndStops()
 	{
 		var output = Print(new ServiceCollection().AddTransient<A>().AddTransient<B>());
